@@ -71,4 +71,11 @@ namespace ThermoFisher.Xcalibur.ExternalAutoSamplerHost32
             ref int trayIndex,
             ref int vialIndex);
     }
+
+    [ComImport]
+    [Guid("0000000B-0000-0000-C000-000000000046")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+    internal interface IStorage
+    {
+    }
 }
