@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using System.Reflection;
 using ThermoFisher.Xcalibur.ExternalAutoSamplerHost32;
 using ThermoFisher.Xcalibur.ExternalProcessInterfaces;
 using Xunit;
