@@ -102,6 +102,7 @@ namespace ThermoFisher.Xcalibur.ExternalAutoSamplerHost32
         /// </summary>
         public bool VisualizeList(IntPtr handle, ref string[] vialPositions, ref int[] vialTypes, ref string trayName)
         {
+            bool succeeded = false;
             try
             {
                 // Null or blank tray names are passed to COM as an empty string.
@@ -163,15 +164,15 @@ namespace ThermoFisher.Xcalibur.ExternalAutoSamplerHost32
                         vialPositions[position] = localPositions[position];
                         vialTypes[position] = localTypes[position];
                     }
+                    succeeded = true;
                 }
             }
             catch (Exception ex)
             {
                 ErrorMessage = ex.Message;
             }
-            // Success means no error has been recorded so far, including errors from earlier calls
-            // on this wrapper.
-            return (string.IsNullOrWhiteSpace(ErrorMessage));
+            // Success means this call's dialog returned 0 and its results were copied back.
+            return succeeded;
         }
 
         private static bool VisualizeListVialPosAndTypeAreRefParameters(Type autoSamplerComType)

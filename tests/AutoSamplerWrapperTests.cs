@@ -51,10 +51,15 @@ namespace ExternalAutoSamplerHost32.Tests
             string[] positions = { "A1" };
             int[] types = { 0 };
             string tray = "Tray A";
-            Assert.True(wrapper.VisualizeList(IntPtr.Zero, ref positions, ref types, ref tray));
+            Assert.False(wrapper.VisualizeList(IntPtr.Zero, ref positions, ref types, ref tray));
             Assert.Equal(new[] { "A1" }, positions);
             Assert.Equal(new[] { 0 }, types);
             Assert.Equal("Tray A", tray);
+
+            Reflect.Set(typeof(AutoSamplerWrapper), wrapper, "_errorMessage", "Earlier error" + Environment.NewLine);
+            device.Result = 0;
+            Assert.True(wrapper.VisualizeList(IntPtr.Zero, ref positions, ref types, ref tray));
+            Assert.Equal(device.Positions, positions);
         }
 
         [Fact]
