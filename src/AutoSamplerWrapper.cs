@@ -13,7 +13,7 @@ namespace ThermoFisher.Xcalibur.ExternalAutoSamplerHost32
     internal class AutoSamplerWrapper
     {
         private const string VisualizeListMethodName = "VisualizeList";
-        private readonly IAutoSamplerInfoInterface2 _autoSamlerInfoInterface;
+        private readonly IAutoSamplerInfoInterface2 _autoSamplerInfoInterface;
         private readonly Type _autoSamplerComType;
         private readonly object _autoSamplerComObj;
         private string _errorMessage;
@@ -31,7 +31,7 @@ namespace ThermoFisher.Xcalibur.ExternalAutoSamplerHost32
                     _autoSamplerComObj = Activator.CreateInstance(_autoSamplerComType);
                     // The cast yields null if the object does not implement the interface; the
                     // dynamic paths then serve as the fallback.
-                    _autoSamlerInfoInterface = _autoSamplerComObj as IAutoSamplerInfoInterface2;
+                    _autoSamplerInfoInterface = _autoSamplerComObj as IAutoSamplerInfoInterface2;
                 }
                 else
                 {
@@ -72,11 +72,11 @@ namespace ThermoFisher.Xcalibur.ExternalAutoSamplerHost32
             {
                 try
                 {
-                    if (_autoSamlerInfoInterface != null)
+                    if (_autoSamplerInfoInterface != null)
                     {
                         // The COM method returns 0 to mean the device has a tray dialog; any other
                         // value means it does not.
-                        return (_autoSamlerInfoInterface.HasTrayDialog() == 0);
+                        return (_autoSamplerInfoInterface.HasTrayDialog() == 0);
                     }
                     else if (_autoSamplerComObj != null)
                     {
@@ -128,9 +128,9 @@ namespace ThermoFisher.Xcalibur.ExternalAutoSamplerHost32
                 // untouched.
                 uint result = 1; // Default was not OK;
 
-                if (_autoSamlerInfoInterface != null)
+                if (_autoSamplerInfoInterface != null)
                 {
-                    result = _autoSamlerInfoInterface.VisualizeList(handle, 0, ref localPositions, ref localTypes, ref localTrayName);
+                    result = _autoSamplerInfoInterface.VisualizeList(handle, 0, ref localPositions, ref localTypes, ref localTrayName);
                 }
                 else if (_autoSamplerComObj != null)
                 {
