@@ -188,9 +188,9 @@ namespace ThermoFisher.Xcalibur.ExternalAutoSamplerHost32
         private void NotAbleToAccessAutoSampler()
         {
             // Reads _autoSamplerComType, so this throws if the type lookup never succeeded.
-            string autoSamplerCOMObjectState = _autoSamplerComType.IsCOMObject ? "IsCOMObject is TRUE" : "IsCOMObject is FALSE";
-            string isCOMObjectState = _autoSamplerComObj != null ? "instantiated AS COM object" : "failed to create AS COM object";
-            ErrorMessage = string.Format("Not able to cast the IUnknown interface, {0}, {1}", isCOMObjectState, autoSamplerCOMObjectState);
+            string isCOMObjectState = _autoSamplerComType.IsCOMObject ? "IsCOMObject is TRUE" : "IsCOMObject is FALSE";
+            string creationState = _autoSamplerComObj != null ? "instantiated AS COM object" : "failed to create AS COM object";
+            ErrorMessage = string.Format("Not able to cast the IUnknown interface, {0}, {1}", creationState, isCOMObjectState);
         }
     }
 }
