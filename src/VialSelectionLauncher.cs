@@ -32,8 +32,7 @@ namespace ThermoFisher.Xcalibur.ExternalAutoSamplerHost32
             StartPosition = FormStartPosition.Manual;
             // Offsets the form from the saved dialog location; 14 is taken as the title bar
             // height.
-            Point point = new Point(_selectedTraysData.DialogLocation.X - 100, _selectedTraysData.DialogLocation.Y - 14);  // 14 is the height of the title bar
-            Location = point;
+            Location = new Point(_selectedTraysData.DialogLocation.X - 100, _selectedTraysData.DialogLocation.Y - 14);  // 14 is the height of the title bar
         }
 
         /// <summary>
