@@ -31,28 +31,28 @@ namespace ThermoFisher.Xcalibur.ExternalAutoSamplerHost32
         /// </summary>
         private void InitializeComponent()
         {
-            this.button2 = new System.Windows.Forms.Button();
+            this.launchButton = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
-            // button2
+            // launchButton
             // 
-            this.button2.AutoEllipsis = true;
-            this.button2.Location = new System.Drawing.Point(0, 0);
-            this.button2.Margin = new System.Windows.Forms.Padding(2);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(150, 23);
-            this.button2.TabIndex = 3;
-            this.button2.Text = "Vial Selection Dialog Launcher";
-            this.button2.TextAlign = System.Drawing.ContentAlignment.TopCenter;
-            this.button2.UseVisualStyleBackColor = true;
-            this.button2.Click += new System.EventHandler(this.Button2Click);
+            this.launchButton.AutoEllipsis = true;
+            this.launchButton.Location = new System.Drawing.Point(0, 0);
+            this.launchButton.Margin = new System.Windows.Forms.Padding(2);
+            this.launchButton.Name = "launchButton";
+            this.launchButton.Size = new System.Drawing.Size(150, 23);
+            this.launchButton.TabIndex = 3;
+            this.launchButton.Text = "Vial Selection Dialog Launcher";
+            this.launchButton.TextAlign = System.Drawing.ContentAlignment.TopCenter;
+            this.launchButton.UseVisualStyleBackColor = true;
+            this.launchButton.Click += new System.EventHandler(this.LaunchButtonClick);
             // 
             // VialSelectionLauncher
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(150, 23);
-            this.Controls.Add(this.button2);
+            this.Controls.Add(this.launchButton);
             this.Margin = new System.Windows.Forms.Padding(2);
             this.MaximizeBox = false;
             this.MinimizeBox = false;
@@ -66,7 +66,7 @@ namespace ThermoFisher.Xcalibur.ExternalAutoSamplerHost32
 
         #endregion
 
-        private Button button2;
+        private Button launchButton;
     }
 #pragma warning restore 1591
 }

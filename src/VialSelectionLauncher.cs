@@ -16,7 +16,7 @@ namespace ThermoFisher.Xcalibur.ExternalAutoSamplerHost32
         private VialSelectionLauncher()
         {
             _fullFileName = string.Empty;
-            Shown += Form1Shown;
+            Shown += VialSelectionLauncherShown;
             InitializeComponent();
         }
 
@@ -38,7 +38,7 @@ namespace ThermoFisher.Xcalibur.ExternalAutoSamplerHost32
         /// <summary>
         /// The form serves only to host the dialog: it opens it once after being shown, then exits.
         /// </summary>
-        private void Form1Shown(object sender, EventArgs e)
+        private void VialSelectionLauncherShown(object sender, EventArgs e)
         {
             // The short pause lets the nearly transparent form finish showing before the modal COM
             // dialog takes over.
@@ -66,7 +66,7 @@ namespace ThermoFisher.Xcalibur.ExternalAutoSamplerHost32
                 string trayName = _selectedTraysData.TrayName;
                 // The button's window handle becomes the COM dialog's owner, tying the dialog to
                 // this form.
-                IntPtr parentHwnd = button2.Handle;
+                IntPtr parentHwnd = launchButton.Handle;
                 if (_asWrapper.VisualizeList(parentHwnd, ref vialPositions, ref vialTypes, ref trayName))
                 {
                     _selectedTraysData.VialTypes = vialTypes;
@@ -85,7 +85,7 @@ namespace ThermoFisher.Xcalibur.ExternalAutoSamplerHost32
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void Button2Click(object sender, EventArgs e)
+        private void LaunchButtonClick(object sender, EventArgs e)
         {
             VisualizeList();
         }
